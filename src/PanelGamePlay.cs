@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using TMPro;
 
 /// <summary>
 /// Classe para administrar as interfaces de gameplay

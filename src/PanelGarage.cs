@@ -2,11 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using TMPro;
-using UnityEngine.Purchasing;
-using Stores;
 using System.Linq;
-using UnityEngine.UI.Extensions;
 using System;
 using AldaRix;
 
@@ -148,7 +144,7 @@ public class PanelGarage : PanelSinglenton<PanelGarage>
 	//método para rotacionar o carro ao clicar na seta para direita
 	public void RotateRight()
 	{
-		drag.RotateLeft();
+		drag.RotateRight();
 	}
 
 	//método para travar a rotação do carro ao arrastar o dedo na UI

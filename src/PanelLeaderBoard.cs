@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using UnityEngine.UI;
-using static GooglePlayGames.BasicApi.SavedGame.ISavedGameClient;
-using GooglePlayGames.BasicApi.SavedGame;
 using UnityEngine.Events;
 using System.Linq;
-using TMPro;
 using NMPO;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -15,6 +14,10 @@ public class PanelMain : Panel
 
     [SerializeField]
     private Text textCoins;
+
+    [Header("PANELS")]
+    [SerializeField]
+    PanelOpener panelLeaderBoard;
 
     // Start is called before the first frame update
     void Start()
@@ -49,5 +52,6 @@ public class PanelMain : Panel
 
     public void ShowLeaderBoard()
     {
+        panelLeaderBoard.OpenPopup();
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Adds no behaviour of its own; it only gives the pause screen its own Panel type.

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Linq;
 using System;
 using UnityEngine.Events;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 
 /// <summary>
 /// classe para spawnar a fase da partida
