@@ -1,0 +1,53 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+// Does the engine's part: builds the scenes, runs their frames and delivers the contacts that the
+// physics engine would find, printing what the screens show.
+var game = new Game();
+
+var menu = game.LoadMenu();
+Engine.Frame(0.02f);
+Console.WriteLine("Main menu: coins " + Game.Shown(menu.Main));
+menu.Main.ChangeMode((int)GameMode.LEAGUE);
+
+var levels = menu.Levels.GetComponentsInChildren<PanelLevel>();
+foreach (PanelLevel level in levels)
+{
+    bool locked = level.GetComponentsInChildren<Transform>(true).First(t => t.name == "Lock").gameObject.activeSelf;
+    Console.WriteLine($"League: level {Game.Shown(level, "Number")} {level.stageId} {(locked ? "locked" : "unlocked")}");
+}
+levels.Last(l => game.User.WorldData.Myworlds.Contains(l.stageId)).Select();
+Console.WriteLine("League: selected " + game.User.WorldData.SelectedStage);
+
+Engine.Reset();
+var match = game.LoadMatch();
+Engine.Frame(0.02f);
+PlayerController player = match.GamePlay.Player;
+BallBehaviour ball = match.Balls.Ball;
+Console.WriteLine($"Match: {StageBehaviour.Instance.name}, player car {player.name} ({player.PlayerTeam}), {match.Cars.Cars.Count} cars, ball {ball.BallType}");
+
+for (int i = 0; i < 50; i++) Engine.Frame(0.1f);
+ball.gameObject.SendMessage("OnCollisionEnter", new Collision(player.gameObject, ball.transform.position + new Vector3(0, 0, -0.5f)));
+Console.WriteLine($"Hit: ball speed {ball.RigiBody.velocity.magnitude:F2}");
+Engine.Frame(0.1f);
+match.GoalOf(StageBehaviour.Instance.EnemyTeam).gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+Engine.Frame(0.1f);
+Console.WriteLine($"Goal: new ball {match.Balls.Ball.BallType}");
+
+string shown = "";
+while (UnityEngine.Object.FindObjectOfType<Panel>() == null)
+{
+    Engine.Frame(0.5f);
+    string time = Game.Shown(match.Hud, "Time");
+    if (time != shown && (time.EndsWith("00") || time.EndsWith("30")))
+        Console.WriteLine($"HUD: {time}  blue {Game.Shown(match.Hud, "Blue")} - red {Game.Shown(match.Hud, "Red")}");
+    shown = time;
+}
+Engine.Frame(0.5f);
+
+var win = UnityEngine.Object.FindObjectOfType<PanelWin>();
+if (win)
+    Console.WriteLine($"Result: win, paid {Game.Shown(win)} coins for {Game.Shown(win, "Goals")} goals; now {game.User.Currencies.Coins} coins, next world {game.User.WorldData.SelectedStage}");
+else
+    Console.WriteLine("Result: " + UnityEngine.Object.FindObjectOfType<Panel>().name);
