@@ -157,9 +157,11 @@ public class Game
 
     public static Text Label(Component panel, string name = "Coins") => Make<Text>(name, panel.transform);
 
+    public static T Child<T>(Component panel, string name) where T : Component =>
+        panel.GetComponentsInChildren<T>(true).First(c => c.name == name);
+
     /// <summary>The text that a panel shows under that name.</summary>
-    public static string Shown(Component panel, string name = "Coins") =>
-        panel.GetComponentsInChildren<Text>(true).First(t => t.name == name).text;
+    public static string Shown(Component panel, string name = "Coins") => Child<Text>(panel, name).text;
 
     public static List<Sprite> Sprites(params string[] names) => names.Select(n => new Sprite { name = n }).ToList();
 

@@ -14,7 +14,7 @@ menu.Main.ChangeMode((int)GameMode.LEAGUE);
 var levels = menu.Levels.GetComponentsInChildren<PanelLevel>();
 foreach (PanelLevel level in levels)
 {
-    bool locked = level.GetComponentsInChildren<Transform>(true).First(t => t.name == "Lock").gameObject.activeSelf;
+    bool locked = Game.Child<Transform>(level, "Lock").gameObject.activeSelf;
     Console.WriteLine($"League: level {Game.Shown(level, "Number")} {level.stageId} {(locked ? "locked" : "unlocked")}");
 }
 levels.Last(l => game.User.WorldData.Myworlds.Contains(l.stageId)).Select();
