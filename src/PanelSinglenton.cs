@@ -1,18 +1,10 @@
-using UnityEngine;
-
 public class PanelSinglenton<T> : Panel where T : Panel
 {
-    static T instance;
-
     public static T Instance
     {
         get
         {
-            if (instance == null)
-            {
-                instance = FindObjectOfType<T>();
-            }
-            return instance;
+            return Singleton<T>.Instance;
         }
     }
 }

@@ -143,7 +143,7 @@ namespace UnityEngine
                     b.awoken = true;
                     Call(b, "Awake");
                 }
-                if (!b.onEnabled && g.activeInHierarchy)
+                if (!b.onEnabled)
                 {
                     b.onEnabled = true;
                     Call(b, "OnEnable");
