@@ -80,8 +80,6 @@ public class IntertialManager : Singleton<IntertialManager>
             {
                 if (interstitial != null)
                 {
-                    // The ad is not requested again after showing, so later calls reuse the same
-                    // interstitial.
                     interstitial.Show();
                 }
                 // The timer resets only when showing is enabled; otherwise it stays at the
@@ -142,6 +140,9 @@ public class IntertialManager : Singleton<IntertialManager>
     public void HandleOnAdClosed(object sender, EventArgs args)
     {
         Debug.Log("HandleAdClosed event received");
+        // A shown interstitial is used up, so a new one is requested for the next show.
+        DestroyIntertial();
+        RequestInterstitial();
     }
 
     public void HandleOnAdLeavingApplication(object sender, EventArgs args)

@@ -279,13 +279,13 @@ public class MenuTests : Scene
         string printed = Printed(() =>
         {
             Game.Menu menu = Menu();
-            Frames(3, 0.5f);
+            Frames(6, 0.5f);
             menu.Video.OnClickRewardedVideo();
             menu.Video.OnClickRewardedVideo();
         });
 
         Assert.Contains("[ad] banner", printed);
-        Assert.Contains("[ad] interstitial", printed);
+        Assert.Equal(2, printed.Split("[ad] interstitial").Length - 1);
         Assert.Contains("[ad] rewarded video", printed);
         Assert.Contains("[ad] rewardedVideo", printed);
         Assert.Equal(400, game.User.Currencies.Coins);
