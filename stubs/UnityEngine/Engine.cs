@@ -168,9 +168,8 @@ namespace UnityEngine
                 }
                 else if (o is Component c)
                 {
-                    if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+                    Gone(c);
                     c.gameObject.components.Remove(c);
-                    c.destroyed = true;
                 }
                 else o.destroyed = true;
             }
@@ -179,13 +178,15 @@ namespace UnityEngine
 
         static void Gone(GameObject g)
         {
-            foreach (Component c in g.components.ToList())
-            {
-                if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
-                c.destroyed = true;
-            }
+            g.components.ToList().ForEach(Gone);
             g.destroyed = true;
             scene.Remove(g);
+        }
+
+        static void Gone(Component c)
+        {
+            if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+            c.destroyed = true;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps)
@@ -214,11 +215,11 @@ namespace UnityEngine
             return null;
         }
 
-        internal static object Invoke(object target, string name, params object[] args)
+        static object Run(MethodInfo method, object target, object[] args)
         {
             try
             {
-                return Method(target.GetType(), name, args.Length).Invoke(target, args);
+                return method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
@@ -227,12 +228,15 @@ namespace UnityEngine
             }
         }
 
+        internal static object Invoke(object target, string name, params object[] args) =>
+            Run(Method(target.GetType(), name, args.Length), target, args);
+
         /// <summary>Calls the named method if the object has one taking these arguments.</summary>
         internal static bool Call(object target, string name, params object[] args)
         {
-            if (Method(target.GetType(), name, args.Length) == null) return false;
-            Invoke(target, name, args);
-            return true;
+            MethodInfo method = Method(target.GetType(), name, args.Length);
+            if (method != null) Run(method, target, args);
+            return method != null;
         }
 
         internal static IEnumerable<FieldInfo> Fields(Type type)
@@ -272,8 +276,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component).ToList())
             {
-                foreach (FieldInfo f in Fields(pair.Key.GetType()))
-                    f.SetValue(pair.Value, Copy(f.GetValue(pair.Key), map));
+                CopyFields(pair.Key, pair.Value, map);
                 Serialized(pair.Value, 0);
             }
             if (parent != null) copy.transform.SetParent(parent, placed);
@@ -326,8 +329,13 @@ namespace UnityEngine
             }
             if (!Plain(v.GetType())) return v;
             object p = Activator.CreateInstance(v.GetType(), true);
-            foreach (FieldInfo f in Fields(v.GetType())) f.SetValue(p, Copy(f.GetValue(v), map));
+            CopyFields(v, p, map);
             return p;
+        }
+
+        static void CopyFields(object from, object to, Dictionary<object, object> map)
+        {
+            foreach (FieldInfo f in Fields(from.GetType())) f.SetValue(to, Copy(f.GetValue(from), map));
         }
     }
 
