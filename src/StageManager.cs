@@ -64,6 +64,9 @@ public class StageManager : MonoBehaviour
 
 		if (scriptableLocal.Worlds.ElementAtOrDefault(indexLevel) == null)
 		{
+			// A world that is no longer listed falls back to the first one, which becomes the selection.
+			indexLevel = 0;
+			scriptableUser.WorldData.SelectedStage = scriptableLocal.Worlds.ElementAtOrDefault(indexLevel).WorldName;
 			scriptableUser.Save();
 
 			// The prefab must sit under a Resources folder at "Stages/" followed by the world

@@ -23,6 +23,20 @@ public class MatchTests : Scene
     }
 
     [Fact]
+    public void AnUnlistedSavedWorldStartsTheFirstWorldAndSavesItAsSelected()
+    {
+        game.User.WorldData.SelectedStage = "Moon";
+
+        Game.Match match = Match();
+
+        Assert.Equal("Beach(Clone)", StageBehaviour.Instance.name);
+        Assert.Equal(6, match.Cars.Cars.Count);
+        Assert.True(match.Balls.Ball);
+        Assert.Equal("Beach", game.User.WorldData.SelectedStage);
+        Assert.Contains("\"selectedStage\":\"Beach\"", PlayerPrefs.GetString("WorldData"));
+    }
+
+    [Fact]
     public void BattleStartsARandomWorldWithOneEnemyAndNoClock()
     {
         Game.Match match = Match(GameMode.BATTLE);
