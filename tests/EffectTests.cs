@@ -9,9 +9,9 @@ public class EffectTests : Scene
     public void ParticleEffectsDestroyOrDeactivateWhenDoneAndReplayAfterAFrame()
     {
         GameObject boom = Object.Instantiate(game.Boom);
-        boom.GetComponent<ParticleSystem>().Play();
         GameObject pooled = Object.Instantiate(game.Boom);
         pooled.GetComponent<CFX_AutoDestructShuriken>().OnlyDeactivate = true;
+        pooled.GetComponent<ParticleSystem>().duration = 1;
         Frames(4, 1f);
         Assert.True(boom);
         Assert.False(pooled.activeSelf);
@@ -20,7 +20,6 @@ public class EffectTests : Scene
 
         var holder = new GameObject("Holder");
         Add<ParticleSystem>().transform.SetParent(holder.transform);
-        holder.GetComponentsInChildren<ParticleSystem>()[0].Play();
         holder.AddComponent<CFX_ShurikenThreadFix>();
         Assert.False(holder.GetComponentsInChildren<ParticleSystem>()[0].isPlaying);
         Engine.Frame(0.02f);

@@ -269,12 +269,14 @@ public class MatchTests : Scene
     public void CameraKeepsItsOffsetWhileAboveMinimunY()
     {
         Game.Match match = Match();
-        match.GamePlay.Player.FreezeCar(true);
         Transform player = match.GamePlay.Player.transform;
 
-        player.position = new Vector3(3, 0, 2);
-        Engine.Frame(0.1f);
-        Assert.Equal(new Vector3(3, 10, -8), match.Camera.transform.position);
+        for (int i = 0; i < 5; i++)
+        {
+            Engine.Frame(0.1f);
+            Assert.Equal(player.position + new Vector3(0, 10, -10), match.Camera.transform.position);
+        }
+        Assert.True(player.position.z > -4);
         Assert.Equal(DepthTextureMode.Depth, match.Camera.GetComponent<Camera>().depthTextureMode);
 
         match.Camera.transform.position = new Vector3(0, 5, 0);

@@ -73,11 +73,12 @@ namespace UnityEngine
 
     public class Sprite : Object { }
 
-    /// <summary>Alive while playing and within its duration.</summary>
+    /// <summary>Alive while playing and within its duration; plays when its object becomes active in the scene.</summary>
     public class ParticleSystem : Component
     {
         public float duration = 5;
         float startTime;
+        internal bool awake;
 
         public bool isPlaying { get; private set; }
 

@@ -77,12 +77,14 @@ namespace UnityEngine
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         }
 
-        /// <summary>One frame of the given seconds: Start, Update, LateUpdate, coroutines, physics, then Destroy.</summary>
+        /// <summary>One frame of the given seconds: physics, Start, Update, LateUpdate, coroutines, then Destroy.</summary>
         public static void Frame(float seconds)
         {
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
+            foreach (Rigidbody body in Live().SelectMany(g => g.components).OfType<Rigidbody>())
+                if (!body.isKinematic) body.transform.position += body.velocity * Time.deltaTime;
             List<MonoBehaviour> fresh;
             while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
                 foreach (MonoBehaviour b in fresh.Where(Running))
@@ -98,8 +100,6 @@ namespace UnityEngine
                 if (!Running(r.owner)) routines.Remove(r);
                 else if (r.frame < frameCount && Time.time >= r.until && !Step(r)) routines.Remove(r);
             }
-            foreach (Rigidbody body in Live().SelectMany(g => g.components).OfType<Rigidbody>())
-                if (!body.isKinematic) body.transform.position += body.velocity * Time.deltaTime;
             Input.touches = new Touch[0];
             Input.mouseButtonsDown.Clear();
             Flush();
@@ -131,6 +131,11 @@ namespace UnityEngine
         internal static void Refresh(GameObject g, bool deep)
         {
             if (g.asset || g.held || g.destroyed) return;
+            foreach (ParticleSystem ps in g.components.OfType<ParticleSystem>())
+            {
+                if (g.activeInHierarchy && !ps.awake) ps.Play(false);
+                ps.awake = g.activeInHierarchy;
+            }
             foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToList())
             {
                 if (!g.activeInHierarchy || !b.enabled)
