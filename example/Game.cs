@@ -55,7 +55,6 @@ public class Game
             effect.AddComponent<CFX_AutoDestructShuriken>();
             Boom = effect;
 
-            foreach (string name in Worlds) Resources.Register("Stages/" + name, Stage(name));
             foreach (CarData data in Local.Cars) Resources.Register("Cars/" + data.Id, Car(data.Id));
             foreach (var kind in BallKinds) Resources.Register("Balls/" + kind.Key, Ball(kind.Key, kind.Value));
 
@@ -63,6 +62,7 @@ public class Game
             Inspector.Set(win, ("scriptableUser", User), ("scriptableLocal", Local), ("textCoins", Label(win)), ("textGols", Label(win, "Goals")));
             WinPanel = win.gameObject;
             DeadPanel = Make<PanelDead>("PanelDead", null, ("scriptableLocal", Local)).gameObject;
+            foreach (string name in Worlds) Resources.Register("Stages/" + name, Stage(name));
             BuyCarPanel = Make<PanelBuyCar>("PanelBuyCar", null, ("scriptableLocal", Local), ("scriptableUser", User)).gameObject;
 
             var row = Make<PanelUserLeaderBoard>("Row");
@@ -97,11 +97,13 @@ public class Game
             ("ball", Point("Ball", stage, 0, 0)),
             ("blueAIStarPoints", new[] { Point("BlueAI1", stage, -5, -5), Point("BlueAI2", stage, 5, -5) }),
             ("redAIStarPoints", new[] { Point("RedAI1", stage, -5, 5), Point("RedAI2", stage, 5, 5) }));
+        PanelOpener win = Opener("WinOpener", WinPanel, stage.transform), dead = Opener("DeadOpener", DeadPanel, stage.transform);
         foreach (Team team in new[] { Team.BLUE, Team.RED })
         {
             var goal = Make<Goal>("Goal" + team, stage.transform, ("scriptableLocal", Local), ("team", team));
             goal.transform.localPosition = new Vector3(0, 0, team == Team.BLUE ? -15 : 15);
             goal.gameObject.AddComponent<Collider>();
+            Inspector.Listen(goal, "OnGoal", (team == stage.EnemyTeam ? win : dead).OpenPopup);
         }
         return stage.gameObject;
     }
@@ -172,7 +174,7 @@ public class Game
         return scroll;
     }
 
-    public static PanelOpener Opener(string name, GameObject popup) => Make<PanelOpener>(name, null, ("popupPrefab", popup));
+    public static PanelOpener Opener(string name, GameObject popup, Transform parent = null) => Make<PanelOpener>(name, parent, ("popupPrefab", popup));
 
     public static Button Button(string name, Transform parent) => Make<Button>(name, parent);
 

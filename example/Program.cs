@@ -51,3 +51,23 @@ if (win)
     Console.WriteLine($"Result: win, paid {Game.Shown(win)} coins for {Game.Shown(win, "Goals")} goals; now {game.User.Currencies.Coins} coins, next world {game.User.WorldData.SelectedStage}");
 else
     Console.WriteLine("Result: " + UnityEngine.Object.FindObjectOfType<Panel>().name);
+
+Engine.Reset();
+menu = game.LoadMenu();
+Engine.Frame(0.02f);
+menu.Main.ChangeMode((int)GameMode.BATTLE);
+int coins = game.User.Currencies.Coins;
+
+Engine.Reset();
+match = game.LoadMatch();
+Engine.Frame(0.02f);
+player = match.GamePlay.Player;
+ball = match.Balls.Ball;
+Console.WriteLine($"Battle: {StageBehaviour.Instance.name}, player car {player.name} ({player.PlayerTeam}), {match.Cars.Cars.Count} cars, ball {ball.BallType}");
+ball.gameObject.SendMessage("OnCollisionEnter", new Collision(player.gameObject, ball.transform.position + new Vector3(0, 0, -0.5f)));
+Engine.Frame(0.1f);
+match.GoalOf(StageBehaviour.Instance.EnemyTeam).gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+Engine.Frame(0.1f);
+
+Panel result = UnityEngine.Object.FindObjectOfType<Panel>();
+Console.WriteLine($"Battle result: {result.name} under {result.transform.parent.name}, paid {game.User.Currencies.Coins - coins} coins; now {game.User.Currencies.Coins} coins");

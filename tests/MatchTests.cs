@@ -113,18 +113,32 @@ public class MatchTests : Scene
     }
 
     [Fact]
-    public void ABattleGoalRaisesOnGoalAndFreezesEveryCar()
+    public void ABattleGoalInTheEnemyNetFreezesEveryCarAndTheWinPaysAFlatAmount()
     {
         Game.Match match = Match(GameMode.BATTLE);
-        int goals = 0;
-        Inspector.Listen(match.GoalOf(Team.RED), "OnGoal", () => goals++);
 
         Score(match, Team.RED);
         Engine.Frame(0.02f);
 
-        Assert.Equal(1, goals);
         Assert.All(match.Cars.Cars, c => Assert.True(c.GetComponent<Rigidbody>().isKinematic));
         Assert.Empty(FindAll<BallBehaviour>());
+        Assert.Equal("Canvas", Find<PanelWin>().transform.parent.name);
+        Assert.Equal(500, game.User.Currencies.Coins);
+        Assert.Contains("500", PlayerPrefs.GetString("Currencies"));
+        Assert.Null(Find<PanelDead>());
+    }
+
+    [Fact]
+    public void ABattleGoalInThePlayersOwnNetOpensTheDeadPanel()
+    {
+        Game.Match match = Match(GameMode.BATTLE);
+
+        Score(match, Team.BLUE);
+        Engine.Frame(0.02f);
+
+        Assert.Equal("Canvas", Find<PanelDead>().transform.parent.name);
+        Assert.Null(Find<PanelWin>());
+        Assert.Equal(1, game.Local.Ad.DeadsAd);
     }
 
     [Theory]
@@ -214,17 +228,6 @@ public class MatchTests : Scene
         Assert.Equal("02", Game.Shown(Find<PanelWin>(), "Goals"));
         Assert.False(Find<AudioSource>().isPlaying);
         Assert.Contains("[ad] interstitial", printed);
-    }
-
-    [Fact]
-    public void WinPaysAFlatAmountInBattle()
-    {
-        Game.Match match = Match(GameMode.BATTLE);
-
-        match.Win.OpenPopup();
-        Engine.Frame(0.02f);
-
-        Assert.Equal(500, game.User.Currencies.Coins);
     }
 
     [Fact]

@@ -320,6 +320,8 @@ namespace UnityEngine
         {
             if (v == null || v is string || v.GetType().IsValueType) return v;
             if (v is Object o) return map.TryGetValue(o, out object m) ? m : o;
+            if (v is Delegate d)
+                return d.Target is Object t && map.TryGetValue(t, out object target) ? Delegate.CreateDelegate(d.GetType(), target, d.Method) : d;
             if (v is Array a)
             {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
