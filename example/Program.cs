@@ -20,18 +20,12 @@ foreach (PanelLevel level in levels)
 levels.Last(l => game.User.WorldData.Myworlds.Contains(l.stageId)).Select();
 Console.WriteLine("League: selected " + game.User.WorldData.SelectedStage);
 
-Engine.Reset();
-var match = game.LoadMatch();
-Engine.Frame(0.02f);
-PlayerController player = match.GamePlay.Player;
-BallBehaviour ball = match.Balls.Ball;
-Console.WriteLine($"Match: {StageBehaviour.Instance.name}, player car {player.name} ({player.PlayerTeam}), {match.Cars.Cars.Count} cars, ball {ball.BallType}");
-
+var match = StartMatch("Match");
 for (int i = 0; i < 50; i++) Engine.Frame(0.1f);
-ball.gameObject.SendMessage("OnCollisionEnter", new Collision(player.gameObject, ball.transform.position + new Vector3(0, 0, -0.5f)));
-Console.WriteLine($"Hit: ball speed {ball.RigiBody.velocity.magnitude:F2}");
+Hit(match);
+Console.WriteLine($"Hit: ball speed {match.Balls.Ball.RigiBody.velocity.magnitude:F2}");
 Engine.Frame(0.1f);
-match.GoalOf(StageBehaviour.Instance.EnemyTeam).gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+ScoreOnEnemy(match);
 Engine.Frame(0.1f);
 Console.WriteLine($"Goal: new ball {match.Balls.Ball.BallType}");
 
@@ -58,16 +52,31 @@ Engine.Frame(0.02f);
 menu.Main.ChangeMode((int)GameMode.BATTLE);
 int coins = game.User.Currencies.Coins;
 
-Engine.Reset();
-match = game.LoadMatch();
-Engine.Frame(0.02f);
-player = match.GamePlay.Player;
-ball = match.Balls.Ball;
-Console.WriteLine($"Battle: {StageBehaviour.Instance.name}, player car {player.name} ({player.PlayerTeam}), {match.Cars.Cars.Count} cars, ball {ball.BallType}");
-ball.gameObject.SendMessage("OnCollisionEnter", new Collision(player.gameObject, ball.transform.position + new Vector3(0, 0, -0.5f)));
+match = StartMatch("Battle");
+Hit(match);
 Engine.Frame(0.1f);
-match.GoalOf(StageBehaviour.Instance.EnemyTeam).gameObject.SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+ScoreOnEnemy(match);
 Engine.Frame(0.1f);
 
 Panel result = UnityEngine.Object.FindObjectOfType<Panel>();
 Console.WriteLine($"Battle result: {result.name} under {result.transform.parent.name}, paid {game.User.Currencies.Coins - coins} coins; now {game.User.Currencies.Coins} coins");
+
+Game.Match StartMatch(string label)
+{
+    Engine.Reset();
+    Game.Match started = game.LoadMatch();
+    Engine.Frame(0.02f);
+    PlayerController player = started.GamePlay.Player;
+    Console.WriteLine($"{label}: {StageBehaviour.Instance.name}, player car {player.name} ({player.PlayerTeam}), {started.Cars.Cars.Count} cars, ball {started.Balls.Ball.BallType}");
+    return started;
+}
+
+// The player's car touches the ball from behind.
+static void Hit(Game.Match match)
+{
+    BallBehaviour ball = match.Balls.Ball;
+    ball.gameObject.SendMessage("OnCollisionEnter", new Collision(match.GamePlay.Player.gameObject, ball.transform.position + new Vector3(0, 0, -0.5f)));
+}
+
+static void ScoreOnEnemy(Game.Match match) =>
+    match.GoalOf(StageBehaviour.Instance.EnemyTeam).gameObject.SendMessage("OnTriggerEnter", match.Balls.Ball.GetComponent<Collider>());
