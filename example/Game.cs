@@ -71,6 +71,9 @@ public class Game
             var board = Make<PanelLeaderBoard>("PanelLeaderBoard");
             Inspector.Set(board, ("scriptableLocal", Local), ("scriptableUser", User), ("scrollRectLeaderBoard", Scroll(board.transform)),
                 ("textCoins", Label(board)), ("panelUserLeaderBoard", row));
+            var loading = Make<Panel>("Loading", board.transform);
+            Inspector.Listen(board, "onRequestLeaderBoard", loading.Open);
+            Inspector.Listen(board, "onSuccessLeaderBoard", loading.Close);
             LeaderBoardPanel = board.gameObject;
 
             var rate = Make<PanelRate>("PanelRate");
@@ -308,6 +311,7 @@ public class Game
             Inspector.Listen(GamePlay, "onCompleteAllLevels", Win.OpenPopup);
             Inspector.Listen(GamePlay, "onLose", Dead.OpenPopup);
             Inspector.Listen(GamePlay, "onDraw", Dead.OpenPopup);
+            Inspector.Listen(Pause, "onPause", Pause.Resume);
         }
 
         /// <summary>The goal in that team's own net.</summary>

@@ -10,8 +10,8 @@ public class BallBoomBehaviour : BallBehaviour
 
     protected override void OnCollisionEnter(Collision c)
     {
-        // Counting runs before the push; countHit stops at maxHit, so every Player hit past that
-        // spawns boomPrefab again.
+        // Counting runs before the push; the hit after maxHit explodes the ball and counts again
+        // from 0.
         IncrementHitForce(c);
         ApplyForce(c, force, ForceMode.Impulse, BallType.BOOM);
         
@@ -27,11 +27,12 @@ public class BallBoomBehaviour : BallBehaviour
             }
             else
             {
-                Instantiate(boomPrefab, transform.position, new Quaternion(90, 0, 0, 0));
+                Instantiate(boomPrefab, transform.position, Quaternion.Euler(90, 0, 0));
                 // Requires an OffScreenIndicator on this object.
                 GetComponent<OffScreenIndicator>().DestroyIndicator();
         
                 Singleton<BallManager>.Instance.CheckBall();
+                countHit = 0;
             }
            
         }

@@ -10,12 +10,13 @@ public class BannerManager : MonoBehaviour
 
 
     /// <summary>
-    /// Keeps the banner so OnDestroy can remove its handlers.
+    /// Keeps the banner so OnDestroy can remove its handlers and destroy it.
     /// </summary>
     BannerView bannerView;
 
     /// <summary>
-    /// OnEnable runs on every enable, so each one initializes the SDK and creates a new banner.
+    /// OnEnable runs on every enable, so each one initializes the SDK and creates a new banner in
+    /// place of the last.
     /// </summary>
     public void OnEnable()
     {
@@ -31,6 +32,7 @@ public class BannerManager : MonoBehaviour
             this.bannerView.OnAdOpening -= this.HandleOnAdOpened;
             this.bannerView.OnAdClosed -= this.HandleOnAdClosed;
             this.bannerView.OnAdLeavingApplication -= this.HandleOnAdLeavingApplication;
+            this.bannerView.Destroy();
         }
     }
 
@@ -48,6 +50,8 @@ public class BannerManager : MonoBehaviour
         string adUnitId = scriptableLocal.Ad.AdmobBanner;
         // 320x50 is the standard banner size.
         AdSize adSize = new AdSize(320, 50);
+        if (this.bannerView != null)
+            this.bannerView.Destroy();
         this.bannerView = new BannerView(adUnitId, adSize, AdPosition.Bottom);
 
         bannerView.OnAdLoaded += this.HandleOnAdLoaded;

@@ -6,11 +6,12 @@ public class ButtonPause : MonoBehaviour
     [SerializeField] private UnityEvent onPause;
 
     /// <summary>
-    /// onPause fires every frame, not only when pressed.
+    /// onPause fires when the back button (Escape) is pressed.
     /// </summary>
     void Update()
     {
-        Pause();
+        if (Input.GetKeyDown(KeyCode.Escape))
+            Pause();
     }
 
     private void Pause()

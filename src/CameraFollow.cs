@@ -19,9 +19,9 @@ public class CameraFollow : Singleton<CameraFollow>
     {
         if (player != null)
         {
-            // Once y reaches minimunY the camera stops moving, so following resumes only if
-            // something else lifts it.
-            if(transform.position.y <= minimunY)
+            // Where following would take the camera to minimunY or below it stays put, and it
+            // follows again once the player is back up.
+            if((player.transform.position + offset).y <= minimunY)
             {
                 return;
             }

@@ -72,9 +72,8 @@ public class PanelLeaderBoard : Panel
 
 					foreach (var score in scores)
 					{
-						// Users are matched to scores by position, which assumes LoadUsers returns
-						// them in the order the ids were requested.
-						var user = users[index];
+						// Users are matched to scores by id; LoadUsers may return fewer, in any order.
+						var user = users.FirstOrDefault(u => u.id == score.userID);
 
 						Debug.Log(index + (user != null ? user.userName : "**unk_" + score.userID + "**"));
 
@@ -94,6 +93,8 @@ public class PanelLeaderBoard : Panel
 				// With no scores, no rows are added.
 				Debug.Log("No scores loaded");
 			}
+
+			onSuccessLeaderBoard.Invoke();
 		});
 	}
 
@@ -119,7 +120,7 @@ public class PanelLeaderBoard : Panel
 
 			foreach (var score in lb.scores)
 			{
-				var user = users[index];
+				var user = users.FirstOrDefault(u => u.id == score.userID);
 
 				Debug.Log(index + (user != null ? user.userName : "**unk_" + score.userID + "**"));
 

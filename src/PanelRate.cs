@@ -47,7 +47,7 @@ public class PanelRate : Panel
     /// </summary>
     public void SetActiveStarCount(int starCount)
     {
-        stars = starCount;
+        stars = starCount + 1;
 
         foreach (Image image in starImageList)
         {

@@ -103,7 +103,6 @@ public enum Tiers
 		// Runs before Check so a press inside the panel enables dragging in the same frame.
 		CheckTouchDragRect();
 		Check();
-		RotateRight();
     }
     #endregion
 

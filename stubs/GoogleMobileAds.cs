@@ -1,7 +1,8 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), an ad service: every request loads at
 // once, and an ad that is shown is printed, as the device would show it. A shown interstitial or
-// rewarded video is used up until it is loaded again.
+// rewarded video is used up until it is loaded again; a shown banner stays on screen until destroyed.
 using System;
+using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -75,7 +76,19 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => Load(adUnitId);
 
-        public void Show() => Console.WriteLine($"[ad] banner {adUnitId}");
+        public static readonly HashSet<BannerView> OnScreen = new HashSet<BannerView>();
+
+        public void Show()
+        {
+            OnScreen.Add(this);
+            Console.WriteLine($"[ad] banner {adUnitId}");
+        }
+
+        public new void Destroy()
+        {
+            base.Destroy();
+            OnScreen.Remove(this);
+        }
     }
 
     public class InterstitialAd : AdBase

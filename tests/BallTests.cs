@@ -81,11 +81,12 @@ public class BallTests : Scene
         Assert.Empty(FindAll<CFX_AutoDestructShuriken>());
 
         Hit(ball, player);
+        Hit(ball, match.Cars.Cars.Last());
         Engine.Frame(0.02f);
 
         Assert.Single(FindAll<CFX_AutoDestructShuriken>());
         Assert.False(ball);
-        Assert.True(match.Balls.Ball);
+        Assert.Single(FindAll<BallBehaviour>());
     }
 
     [Fact]

@@ -266,6 +266,12 @@ public class MatchTests : Scene
         match.Pause.Resume();
         match.Pause.TimeOne();
         Assert.Equal(1, Time.timeScale);
+
+        Frames(3);
+        Assert.Equal(1, Time.timeScale);
+        Input.keysDown.Add(KeyCode.Escape);
+        Engine.Frame(0.02f);
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]
@@ -282,8 +288,12 @@ public class MatchTests : Scene
         Assert.True(player.position.z > -4);
         Assert.Equal(DepthTextureMode.Depth, match.Camera.GetComponent<Camera>().depthTextureMode);
 
-        match.Camera.transform.position = new Vector3(0, 5, 0);
+        Vector3 kept = match.Camera.transform.position;
+        player.position = new Vector3(0, -5, 0);
         Frames(5, 0.1f);
-        Assert.Equal(new Vector3(0, 5, 0), match.Camera.transform.position);
+        Assert.Equal(kept, match.Camera.transform.position);
+        player.position = new Vector3(0, 0, 0);
+        Engine.Frame(0.1f);
+        Assert.Equal(player.position + new Vector3(0, 10, -10), match.Camera.transform.position);
     }
 }

@@ -134,11 +134,11 @@ public class MenuTests : Scene
         Transform model = Find<TouchAndDragCharacter>().transform;
 
         menu.Garage.RotateLeft();
-        Engine.Frame(0.02f);
+        Frames(3);
         Assert.True(Mathf.DeltaAngle(0, model.eulerAngles.y) < 0);
         float left = model.eulerAngles.y;
         menu.Garage.RotateRight();
-        Engine.Frame(0.02f);
+        Frames(3);
         Assert.True(Mathf.DeltaAngle(left, model.eulerAngles.y) > 0);
 
         float before = model.eulerAngles.y;
@@ -148,6 +148,12 @@ public class MenuTests : Scene
         Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(-40, 0), deltaPosition = new Vector2(-40, 0) } };
         Engine.Frame(0.02f);
         Assert.True(Mathf.DeltaAngle(before, model.eulerAngles.y) > 5);
+
+        Input.touches = new[] { new Touch { phase = TouchPhase.Ended } };
+        Frames(100);
+        float rest = model.eulerAngles.y;
+        Frames(5);
+        Assert.Equal(rest, model.eulerAngles.y);
     }
 
     [Fact]
@@ -223,6 +229,8 @@ public class MenuTests : Scene
         Assert.Equal(new[] { "500", "400", "300", "200", "100", "50" }, rows.Select(r => Game.Shown(r, "Score")));
         Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, rows.Select(r => Game.Shown(r, "Rank")));
         Assert.Equal(new[] { "Gold", "Silver", "Bronze", "Badge", "Badge", "Badge" }, rows.Select(r => Game.Child<Image>(r, "Badge").sprite.name));
+        Engine.Frame(0.02f);
+        Assert.DoesNotContain(FindAll<Panel>(), p => p.name == "Loading");
     }
 
     [Fact]
@@ -265,7 +273,7 @@ public class MenuTests : Scene
         rate = Find<PanelRate>();
         Assert.NotNull(rate);
 
-        rate.SetActiveStarCount(3);
+        rate.SetActiveStarCount(2);
         Assert.Contains("play.google.com/store/apps/details?id=com.example.game", Printed(rate.Rate));
         rate.Close();
         Frames(8, 0.5f);
@@ -276,15 +284,22 @@ public class MenuTests : Scene
     public void AdsShowABannerATimedInterstitialAndPayRewardedVideos()
     {
         Inspector.Set(game.Local.Ad, ("adsIntertialTime", 1f));
+        Game.Menu menu = null;
         string printed = Printed(() =>
         {
-            Game.Menu menu = Menu();
+            menu = Menu();
             Frames(6, 0.5f);
             menu.Video.OnClickRewardedVideo();
             menu.Video.OnClickRewardedVideo();
         });
 
         Assert.Contains("[ad] banner", printed);
+        menu.Banner.gameObject.SetActive(false);
+        menu.Banner.gameObject.SetActive(true);
+        Assert.Single(GoogleMobileAds.Api.BannerView.OnScreen);
+        Object.Destroy(menu.Banner.gameObject);
+        Engine.Frame(0.02f);
+        Assert.Empty(GoogleMobileAds.Api.BannerView.OnScreen);
         Assert.Equal(2, printed.Split("[ad] interstitial").Length - 1);
         Assert.Contains("[ad] rewarded video", printed);
         Assert.Contains("[ad] rewardedVideo", printed);

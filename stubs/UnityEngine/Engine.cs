@@ -73,8 +73,10 @@ namespace UnityEngine
             Time.time = Time.deltaTime = 0;
             Input.touches = new Touch[0];
             Input.mouseButtonsDown.Clear();
+            Input.keysDown.Clear();
             Social.Reset();
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
+            GoogleMobileAds.Api.BannerView.OnScreen.Clear();
         }
 
         /// <summary>One frame of the given seconds: physics, Start, Update, LateUpdate, coroutines, then Destroy.</summary>
@@ -102,6 +104,7 @@ namespace UnityEngine
             }
             Input.touches = new Touch[0];
             Input.mouseButtonsDown.Clear();
+            Input.keysDown.Clear();
             Flush();
         }
 

@@ -64,6 +64,8 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
+    public enum KeyCode { Escape }
+
     public struct Touch
     {
         public TouchPhase phase;
@@ -78,6 +80,8 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static readonly HashSet<int> mouseButtonsDown = new HashSet<int>();
         public static bool GetMouseButtonDown(int button) => mouseButtonsDown.Contains(button);
+        public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
     }
 
     /// <summary>The platform's leaderboard service; the host puts players and scores in.</summary>
@@ -111,8 +115,9 @@ namespace UnityEngine
         public static void LoadScores(string leaderboardID, Action<IScore[]> callback) =>
             callback(scores.Where(s => s.board == leaderboardID).Select(s => s.score).OrderByDescending(s => s.value).ToArray());
 
+        /// <summary>Only the profiles the service knows come back.</summary>
         public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) =>
-            callback(userIDs.Select(id => users.TryGetValue(id, out IUserProfile u) ? u : null).ToArray());
+            callback(userIDs.Where(users.ContainsKey).Select(id => users[id]).ToArray());
     }
 }
 
