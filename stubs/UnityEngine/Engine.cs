@@ -71,9 +71,7 @@ namespace UnityEngine
             buildingAssets = loadingScene = false;
             Time.timeScale = 1;
             Time.time = Time.deltaTime = 0;
-            Input.touches = new Touch[0];
-            Input.mouseButtonsDown.Clear();
-            Input.keysDown.Clear();
+            Input.Clear();
             Social.Reset();
             GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
             GoogleMobileAds.Api.BannerView.OnScreen.Clear();
@@ -102,9 +100,7 @@ namespace UnityEngine
                 if (!Running(r.owner)) routines.Remove(r);
                 else if (r.frame < frameCount && Time.time >= r.until && !Step(r)) routines.Remove(r);
             }
-            Input.touches = new Touch[0];
-            Input.mouseButtonsDown.Clear();
-            Input.keysDown.Clear();
+            Input.Clear();
             Flush();
         }
 

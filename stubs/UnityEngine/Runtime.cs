@@ -82,6 +82,13 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => mouseButtonsDown.Contains(button);
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+
+        internal static void Clear()
+        {
+            touches = new Touch[0];
+            mouseButtonsDown.Clear();
+            keysDown.Clear();
+        }
     }
 
     /// <summary>The platform's leaderboard service; the host puts players and scores in.</summary>
