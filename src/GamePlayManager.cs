@@ -190,30 +190,29 @@ public class GamePlayManager : Singleton<GamePlayManager>
 
         if (playerTeam == Team.BLUE)
         {
-            // Despite the name, this holds the opponent's score, which is RED here.
-            int blueteamScore = GetScore(Team.RED);
+            int redTeamScore = GetScore(Team.RED);
 
-            if (score == blueteamScore)
+            if (score == redTeamScore)
             {
                 onDraw.Invoke();
             }
-            else if (score > blueteamScore)
+            else if (score > redTeamScore)
             {
                 if(scriptableLocal.GamePlay.GameMode == GameMode.LEAGUE)
                 {
                     // If the selected stage is not in the list FindIndex returns -1, so the next
                     // stage becomes index 0.
-                    int nextStage = scriptableLocal.Worlds.FindIndex(s => s.WorldName == scriptableUser.WorldData.SelectedStage);
-                    World nextst = scriptableLocal.Worlds.ElementAtOrDefault(nextStage + 1);
+                    int currentStage = scriptableLocal.Worlds.FindIndex(s => s.WorldName == scriptableUser.WorldData.SelectedStage);
+                    World nextWorld = scriptableLocal.Worlds.ElementAtOrDefault(currentStage + 1);
 
-                    if (nextst != null)
+                    if (nextWorld != null)
                     {
-                        scriptableUser.WorldData.SelectedStage = nextst.WorldName;
+                        scriptableUser.WorldData.SelectedStage = nextWorld.WorldName;
 
                         // Adds the unlocked world only if it is not already listed.
-                        if (string.IsNullOrEmpty(scriptableUser.WorldData.Myworlds.FirstOrDefault(s => s == nextst.WorldName)))
+                        if (string.IsNullOrEmpty(scriptableUser.WorldData.Myworlds.FirstOrDefault(s => s == nextWorld.WorldName)))
                         {
-                            scriptableUser.WorldData.Myworlds.Add(nextst.WorldName);
+                            scriptableUser.WorldData.Myworlds.Add(nextWorld.WorldName);
 
                         }
                     }
@@ -243,29 +242,28 @@ public class GamePlayManager : Singleton<GamePlayManager>
 
         else if (playerTeam == Team.RED)
         {
-            // Despite the name, this holds the opponent's score, which is BLUE here.
-            int blueTeamscore = GetScore(Team.BLUE);
+            int blueTeamScore = GetScore(Team.BLUE);
 
-            if (score == blueTeamscore)
+            if (score == blueTeamScore)
             {
                 onDraw.Invoke();
             }
-            else if (score > blueTeamscore)
+            else if (score > blueTeamScore)
             {
 
                 // Same progression as the blue branch, so both must be changed together.
                 if(scriptableLocal.GamePlay.GameMode == GameMode.LEAGUE)
                 {
-                    int nextStage = scriptableLocal.Worlds.FindIndex(s => s.WorldName == scriptableUser.WorldData.SelectedStage);
-                    World nextst = scriptableLocal.Worlds.ElementAtOrDefault(nextStage + 1);
+                    int currentStage = scriptableLocal.Worlds.FindIndex(s => s.WorldName == scriptableUser.WorldData.SelectedStage);
+                    World nextWorld = scriptableLocal.Worlds.ElementAtOrDefault(currentStage + 1);
 
-                    if (nextst != null)
+                    if (nextWorld != null)
                     {
-                        scriptableUser.WorldData.SelectedStage = nextst.WorldName;
+                        scriptableUser.WorldData.SelectedStage = nextWorld.WorldName;
 
-                        if (string.IsNullOrEmpty(scriptableUser.WorldData.Myworlds.FirstOrDefault(s => s == nextst.WorldName)))
+                        if (string.IsNullOrEmpty(scriptableUser.WorldData.Myworlds.FirstOrDefault(s => s == nextWorld.WorldName)))
                         {
-                            scriptableUser.WorldData.Myworlds.Add(nextst.WorldName);
+                            scriptableUser.WorldData.Myworlds.Add(nextWorld.WorldName);
 
                         }
                     }
