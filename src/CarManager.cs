@@ -91,13 +91,13 @@ public class CarManager : Singleton<CarManager>
     void CheckCarsEnemySelected(Transform startpoints, Team team, FinderType finder)
     {
         // Works on a copy, so removing picked cars leaves the shared list intact.
-        List<CarData> carrs = new List<CarData>(scriptableLocal.Cars);
-        int random = UnityEngine.Random.Range(0, carrs.Count);
+        List<CarData> availableCars = new List<CarData>(scriptableLocal.Cars);
+        int random = UnityEngine.Random.Range(0, availableCars.Count);
 
-        CarData car = carrs.FirstOrDefault(t => t.Id == carrs.ElementAt(random).Id);
+        CarData car = availableCars.FirstOrDefault(t => t.Id == availableCars.ElementAt(random).Id);
         // Removing the picked car makes later picks in the same call differ, as long as enough
         // cars remain.
-        carrs.Remove(car);
+        availableCars.Remove(car);
 
 
 
@@ -129,14 +129,14 @@ public class CarManager : Singleton<CarManager>
     void CheckCarsAISelected(Transform[] startpoints, Team team, FinderType finder)
     {
 
-        List<CarData> carrs = new List<CarData>(scriptableLocal.Cars);
+        List<CarData> availableCars = new List<CarData>(scriptableLocal.Cars);
 
         for (int i = 0; i < startpoints.Length; i++)
         {
-            int random = UnityEngine.Random.Range(0, carrs.Count);
+            int random = UnityEngine.Random.Range(0, availableCars.Count);
 
-            CarData car = carrs.FirstOrDefault(t => t.Id == carrs.ElementAt(random).Id);
-            carrs.Remove(car);
+            CarData car = availableCars.FirstOrDefault(t => t.Id == availableCars.ElementAt(random).Id);
+            availableCars.Remove(car);
 
             PlayerController currentcar = Instantiate(Resources.Load<GameObject>("Cars/" + car.Id),
            startpoints[i].localPosition,
