@@ -27,7 +27,6 @@ public class BallBehaviour : MonoBehaviour {
         {
             // Keeps the last Player that hit the ball; null until the first Player hit.
             player = c.transform; //Guarda el transform del player
-            ContactPoint cp = c.contacts[0]; //Puntos de contacto de la pelota 
             Vector3 forwardDiference = (c.contacts[0].point - transform.position); //Diferencia de posiciones de la pelota contacto-transform
             forwardDiference = -forwardDiference.normalized; //Invertimos el vector y lo normalizamos porque es una dirección
             float tmForce = force + UnityEngine.Random.Range(0, 0.3f);
@@ -39,7 +38,6 @@ public class BallBehaviour : MonoBehaviour {
         // Area hits push the same way but leave Player unchanged.
         if(c.gameObject.tag == "Area")
         {
-            ContactPoint cp = c.contacts[0]; 
             Vector3 forwardDiference = (c.contacts[0].point - transform.position);
             forwardDiference = -forwardDiference.normalized; 
             float tmForce = force + UnityEngine.Random.Range(0, 0.3f);

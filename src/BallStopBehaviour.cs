@@ -16,7 +16,7 @@ public class BallStopBehaviour : BallBehaviour
             int number = Random.Range(0, 2);
             if (number == 1)
             {
-                rigibody.velocity = transform.forward * 0;
+                rigibody.velocity = Vector3.zero;
             }
         }
     }
