@@ -74,12 +74,13 @@ public class PanelLeaderBoard : Panel
 					{
 						// Users are matched to scores by id; LoadUsers may return fewer, in any order.
 						var user = users.FirstOrDefault(u => u.id == score.userID);
+						string userName = user != null ? user.userName : "**unk_" + score.userID + "**";
 
-						Debug.Log(index + (user != null ? user.userName : "**unk_" + score.userID + "**"));
+						Debug.Log(index + userName);
 
 						// ShowInfo fills the template before Instantiate, so each clone copies
 						// that row's data. The template itself keeps the last row's values.
-						panelUserLeaderBoard.ShowInfo(index, user != null ? user.userName : "**unk_" + score.userID + "**", score.formattedValue);
+						panelUserLeaderBoard.ShowInfo(index, userName, score.formattedValue);
 
 						Instantiate(panelUserLeaderBoard, scrollRectLeaderBoard.content);
 
@@ -121,10 +122,11 @@ public class PanelLeaderBoard : Panel
 			foreach (var score in lb.scores)
 			{
 				var user = users.FirstOrDefault(u => u.id == score.userID);
+				string userName = user != null ? user.userName : "**unk_" + score.userID + "**";
 
-				Debug.Log(index + (user != null ? user.userName : "**unk_" + score.userID + "**"));
+				Debug.Log(index + userName);
 
-				panelUserLeaderBoard.ShowInfo(index, user != null ? user.userName : "**unk_" + score.userID + "**", score.formattedValue);
+				panelUserLeaderBoard.ShowInfo(index, userName, score.formattedValue);
 
 				Instantiate(panelUserLeaderBoard, scrollRectLeaderBoard.content);
 
